@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Screen corners and edge midpoints used for placement. None means no alignment.
+/// </summary>
+public enum Alignment{
+	None = 0,
+	LeftTop = 1,
+	RightTop = 2,
+	LeftBot = 3,
+	RightBot = 4,
+	MiddleTop = 5,
+	MiddleBot = 6,
+}

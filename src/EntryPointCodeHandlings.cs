@@ -1,0 +1,77 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Advertisements;
+
+/// <summary>
+/// Keypad for the barrier code; digits are gathered one by one and compared with PlayerCarNew's
+/// code text once four have been entered.
+/// </summary>
+public class EntryPointCodeHandlings : MonoBehaviour {
+
+	public static EntryPointCodeHandlings instance;
+	public Text Text_Entered;
+	public GameObject codeHint;
+	public Text hinttext;
+	int i;
+	bool check=true;
+	void start () {
+		Time.timeScale = 1;
+		i = 0;
+		instance = this;
+	}
+
+	void Update () {
+
+		// Four entries are compared; this runs every frame while the count stays at four, so the
+		// Invoke calls repeat until a reset.
+		if (i == 4) {
+			if (Text_Entered.text==PlayerCarNew.instance.mytext.text) {
+				Debug.Log("match");
+				Invoke("checking", 0.5f);
+			} else {
+				Invoke("wait", 1.0f);
+			}		
+		} 
+	}
+	/// <summary>
+	/// The first press clears the field's initial text, so the count and the text both start from
+	/// this digit.
+	/// </summary>
+	public void buttonClicked(string t)
+	{
+		if(check)
+		{
+			Text_Entered.text = string.Empty;
+			check = false;
+		}
+		Text_Entered.text =Text_Entered.text+t;
+		i++;
+	}
+	void wait (){
+		Text_Entered.text = string.Empty;
+		i = 0;
+
+	}
+	/// <summary>
+	/// Control guards against the repeated Invoke from Update, so the barrier opens once.
+	/// </summary>
+	void checking()
+	{	if (!PlayerCarNew.instance.Control)
+				{
+			PlayerCarNew.instance.codeVerificationBox.SetActive (false);
+			GameController.instance.panels [0].SetActive (true);
+			GameObject.FindGameObjectWithTag ("barrierExit").GetComponent<Animator> ().runtimeAnimatorController = PlayerCarNew.instance.barrierUpDown [0];
+			PlayerCarNew.instance.Control = true;
+				}
+	}
+	/// <summary>
+	/// Shows an ad, then reveals the expected code as a hint.
+	/// </summary>
+	public void getCode()
+	{
+        AdsManager.Instance.ShowUnityApplovinAdmob();
+        codeHint.SetActive (true);
+		hinttext.text = PlayerCarNew.instance.mytext.text;
+		Debug.Log (PlayerCarNew.instance.mytext.text);
+	}
+}
