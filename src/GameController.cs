@@ -178,6 +178,13 @@ public class GameController : MonoBehaviour
 
 
     }
+    /// <summary>
+    /// The tutorial's Got it button invokes this by name; it starts play as skip does.
+    /// </summary>
+    public void StartGame()
+    {
+        AllFuntions("skip");
+    }
     public void smiley()
     {
         AdsManager.Instance.showUnityAdmob();
