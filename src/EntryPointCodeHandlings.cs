@@ -14,7 +14,7 @@ public class EntryPointCodeHandlings : MonoBehaviour {
 	public Text hinttext;
 	int i;
 	bool check=true;
-	void start () {
+	void Start () {
 		Time.timeScale = 1;
 		i = 0;
 		instance = this;

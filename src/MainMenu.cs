@@ -64,14 +64,14 @@ public class MainMenu : MonoBehaviour {
 
 		
 
-		// Sound is stored as 1 for on and 2 for off. Update treats 0, the value when the key is
+		// Sound is stored as 2 for on and 1 for off. Update treats 0, the value when the key is
 		// unset, the same as 2, and pauses audio only when the value is 1.
 		case Buttons.SOUNDON:
-			PlayerPrefs.SetInt ("sound", 1);
+			PlayerPrefs.SetInt ("sound", 2);
                 break;
 
             case Buttons.SOUNDOFF:
-			PlayerPrefs.SetInt ("sound", 2);
+			PlayerPrefs.SetInt ("sound", 1);
                 break;
 
             case Buttons.MUSICON:

@@ -199,9 +199,8 @@ public class PlayerCarNew : MonoBehaviour {
         {
         	camera_last18[0].SetActive(true);
 		}
-        // This branch has to mirror the one above so the same camera is switched off. For levels 8
-        // and higher, lastCam is drawn again here, so the camera switched off can differ from the
-        // one switched on.
+        // This branch mirrors the one above and reuses lastCam, so the camera switched on is the
+        // one switched off.
         yield return new WaitForSeconds(5f);
         if (MainMenu.levels_select == 0)
         {
@@ -223,27 +222,21 @@ public class PlayerCarNew : MonoBehaviour {
         	camera_last5[lastCam].SetActive(false);
 		}else if (MainMenu.levels_select == 8)
         {
-			lastCam = Random.Range(0,2);
         	camera_last9[lastCam].SetActive(false);
 		}else if (MainMenu.levels_select == 10 || MainMenu.levels_select == 16)
         {
-			lastCam = Random.Range(0,2);
         	camera_last11[lastCam].SetActive(false);
 		}else if (MainMenu.levels_select == 11)
         {
-			lastCam = Random.Range(0,2);
         	camera_last12[lastCam].SetActive(false);
 		}else if (MainMenu.levels_select == 12)
         {
-			lastCam = Random.Range(0,2);
         	camera_last13[lastCam].SetActive(false);
 		}else if (MainMenu.levels_select == 13)
         {
-			lastCam = Random.Range(0,2);
         	camera_last14[lastCam].SetActive(false);
 		}else if (MainMenu.levels_select == 15 || MainMenu.levels_select == 18)
         {
-			lastCam = Random.Range(0,2);
         	camera_last16[lastCam].SetActive(false);
 		}else if (MainMenu.levels_select == 17 || MainMenu.levels_select == 19)
         {
