@@ -53,9 +53,9 @@ public static class Program
         if (parameter != null && argument != null)
         {
             var type = parameter.ParameterType;
-            var other = type == typeof(string) || type.IsPrimitive ? null
-                : GameObject.Find(argument) ?? Host.Objects.FirstOrDefault(o => o.name == argument);
-            if (!type.IsPrimitive && type != typeof(string) && other == null)
+            bool byName = !type.IsPrimitive && type != typeof(string);
+            var other = byName ? GameObject.Find(argument) ?? Host.Objects.FirstOrDefault(o => o.name == argument) : null;
+            if (byName && other == null)
             {
                 Console.WriteLine($"no object named {argument}");
                 return;
