@@ -46,8 +46,7 @@ public static class Program
             Console.WriteLine($"no active object named {objectName}");
             return;
         }
-        var parameter = target.GetComponents<Component>().Select(c => c.GetType().GetMethod(method,
-                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+        var parameter = target.GetComponents<MonoBehaviour>().Select(c => Host.Method(c.GetType(), method))
             .FirstOrDefault(m => m != null)?.GetParameters().FirstOrDefault();
         object value = argument;
         if (parameter != null && argument != null)

@@ -365,7 +365,8 @@ namespace UnityEngine
             coroutines.Add(coroutine);
         }
 
-        internal static MethodInfo Method(Type type, string name)
+        // The method, public or not, that SendMessage and Invoke call by that name.
+        public static MethodInfo Method(Type type, string name)
         {
             if (!methods.TryGetValue((type, name), out var method))
                 methods[(type, name)] = method = type.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
