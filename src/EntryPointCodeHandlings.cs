@@ -47,9 +47,12 @@ public class EntryPointCodeHandlings : MonoBehaviour {
 		Text_Entered.text =Text_Entered.text+t;
 		i++;
 	}
+	// Update queues one call a frame; the first resets and cancels the rest, so that they do not
+	// clear the digits typed after it.
 	void wait (){
 		Text_Entered.text = string.Empty;
 		i = 0;
+		CancelInvoke("wait");
 
 	}
 	/// <summary>

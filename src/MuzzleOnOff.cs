@@ -28,8 +28,9 @@ public class MuzzleOnOff : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Hit by the player: plays the death state, then switches off movement, animation and this
-	/// script, and clears the enemy alert.
+	/// Hit by the player: plays the death state, switches off movement and this script, and clears
+	/// the enemy alert. The animation is switched off 2 seconds later, once the death state has
+	/// played.
 	/// </summary>
 	public void OnCollisionEnter(Collision cc)
     {
@@ -37,10 +38,14 @@ public class MuzzleOnOff : MonoBehaviour {
 						GetComponent<Animator>().SetBool("IsShoot",false);
 						GetComponent<Animator>().SetBool("isDead",true);
 						GetComponent<CharacterController>().enabled = false;
-						GetComponent<Animator>().enabled = false;
+						Invoke("AnimatorOff", 2f);
 						GetComponent<MuzzleOnOff>().enabled = false;
 						PlayerCarNew.isEnemyAlert = false;
 					}
 
     }
+	void AnimatorOff()
+	{
+		GetComponent<Animator>().enabled = false;
+	}
 }

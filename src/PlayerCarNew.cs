@@ -246,9 +246,9 @@ public class PlayerCarNew : MonoBehaviour {
         winCam.SetActive(true);
         
         yield return new WaitForSeconds(6f);
-        // The ad call goes through Invoke while the time scale is still normal. The time scale is
-        // dropped to near zero only at the end of this block.
-        Invoke("showads", 0.01f);
+        // The ads are shown at once: the time scale is dropped to near zero at the end of this
+        // block, which would hold back a delayed call for about 100 seconds.
+        showads();
 
         GameController.instance.closeAllPanels();
         GameController.instance.panels[3].SetActive(true);
@@ -269,7 +269,7 @@ public class PlayerCarNew : MonoBehaviour {
 	void Update () {
 		if (showloading) {
             // A new Invoke is queued on every frame that showloading stays true, so desPanel
-            // appears 3 seconds after the first frame in the bay.
+            // appears 3 seconds after the first frame in the bay, unless the carrier leaves first.
             Invoke("DESbOX", 3f);
             print("when it comes in update!!! jordan");
 			// The slider moves 2 per frame, so it reaches 100 after 50 frames. The exact check for
@@ -388,7 +388,7 @@ public class PlayerCarNew : MonoBehaviour {
         if (levelfailBool)
         {
             GameController.instance.MapMini.SetActive(false);
-            Invoke("showadss", 0.01f);
+            showadss();
 
             GameController.instance.closeAllPanels();
             GameController.instance.panels[4].SetActive(true);
@@ -538,6 +538,7 @@ public class PlayerCarNew : MonoBehaviour {
 				show_per = 0;
                 GameController.instance.slider_forLoading.SetActive(false);
                 showloading = false;
+                CancelInvoke("DESbOX");
                 break;
 
             case "barrier_anim":

@@ -192,7 +192,7 @@ public class GamePlayTests
         Assert.True(Get<MoverMissile>("Missile").enabled && Get<Damage>("Missile").enabled && Get<CapsuleCollider>("Missile").enabled);
         Play("wait 9");
         Assert.True(Active("camera_afterEffects_0") || Active("camera_afterEffects_1"));
-        Play("wait 15");
+        Assert.Contains("AdsManager.ShowUnityApplovinAdmob()", Play("wait 15"));
         Assert.True(Active("WinPanel") && Active("winCam") && !Active("MapMini"));
         Assert.DoesNotContain(Host.Objects, o => o.name.StartsWith("camera_") && o.activeSelf);
         Assert.Equal(4, PlayerPrefs.GetInt("LevelsUnlock"));
@@ -217,8 +217,10 @@ public class GamePlayTests
         Assert.Equal(1, enemy.transform.forward.z, 3);
 
         Play("send PlayerCarNew OnTriggerEnter enemyFire", "send MuzzleOnOff OnCollisionEnter PlayerCarNew");
-        Assert.True(Get<Animator>("MuzzleOnOff").bools["isDead"] && !Get<Animator>("MuzzleOnOff").enabled);
+        Assert.True(Get<Animator>("MuzzleOnOff").bools["isDead"] && Get<Animator>("MuzzleOnOff").enabled);
         Assert.False(Get<CharacterController>("MuzzleOnOff").enabled || Get<MuzzleOnOff>("MuzzleOnOff").enabled || PlayerCarNew.isEnemyAlert);
+        Play("wait 2.1");
+        Assert.False(Get<Animator>("MuzzleOnOff").enabled);
     }
 
     [Fact]
@@ -233,7 +235,7 @@ public class GamePlayTests
         Play("send PlayerCarNew OnParticleCollision MuzzleOnOff", "wait 0.05");
         Assert.Equal(0, Get<Slider>("healthBar").value);
         Assert.False(Active("FailPanel"));
-        Play("send PlayerCarNew OnCollisionEnter hurdles", "wait 0.05");
+        Assert.Contains("AdsManager.showapplovinUNity()", Play("send PlayerCarNew OnCollisionEnter hurdles", "wait 0.05"));
         Assert.True(Active("FailPanel") && !Active("HUD") && !Active("MapMini"));
         Assert.Equal(0.0001f, Time.timeScale);
     }
