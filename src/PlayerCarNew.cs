@@ -270,7 +270,7 @@ public class PlayerCarNew : MonoBehaviour {
 		if (showloading) {
             // A new Invoke is queued on every frame that showloading stays true, so desPanel
             // appears 3 seconds after the first frame in the bay, unless the carrier leaves first.
-            Invoke("DESbOX", 3f);
+            Invoke("showDesPanel", 3f);
             print("when it comes in update!!! jordan");
 			// The slider moves 2 per frame, so it reaches 100 after 50 frames. The exact check for
 			// 100 works because both values step in whole 2s from 0.
@@ -538,7 +538,7 @@ public class PlayerCarNew : MonoBehaviour {
 				show_per = 0;
                 GameController.instance.slider_forLoading.SetActive(false);
                 showloading = false;
-                CancelInvoke("DESbOX");
+                CancelInvoke("showDesPanel");
                 break;
 
             case "barrier_anim":
@@ -625,7 +625,7 @@ public class PlayerCarNew : MonoBehaviour {
                 break;
 
             case "restart_game":
-                Application.LoadLevel(Application.loadedLevel); ;
+                Application.LoadLevel(Application.loadedLevel);
                 break;
         }
     }
@@ -665,7 +665,7 @@ public class PlayerCarNew : MonoBehaviour {
             Debug.Log("out");
     }
 
-    void DESbOX()
+    void showDesPanel()
     {
         desPanel.SetActive(true);
     }
