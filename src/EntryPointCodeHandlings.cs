@@ -12,11 +12,11 @@ public class EntryPointCodeHandlings : MonoBehaviour {
 	public Text Text_Entered;
 	public GameObject codeHint;
 	public Text hinttext;
-	int i;
-	bool check=true;
+	int digitCount;
+	bool firstDigit=true;
 	void Start () {
 		Time.timeScale = 1;
-		i = 0;
+		digitCount = 0;
 		instance = this;
 	}
 
@@ -24,12 +24,12 @@ public class EntryPointCodeHandlings : MonoBehaviour {
 
 		// Four entries are compared; this runs every frame while the count stays at four, so the
 		// Invoke calls repeat until a reset.
-		if (i == 4) {
+		if (digitCount == 4) {
 			if (Text_Entered.text==PlayerCarNew.instance.mytext.text) {
 				Debug.Log("match");
-				Invoke("checking", 0.5f);
+				Invoke("openExitBarrier", 0.5f);
 			} else {
-				Invoke("wait", 1.0f);
+				Invoke("clearCode", 1.0f);
 			}		
 		} 
 	}
@@ -39,26 +39,26 @@ public class EntryPointCodeHandlings : MonoBehaviour {
 	/// </summary>
 	public void buttonClicked(string t)
 	{
-		if(check)
+		if(firstDigit)
 		{
 			Text_Entered.text = string.Empty;
-			check = false;
+			firstDigit = false;
 		}
 		Text_Entered.text =Text_Entered.text+t;
-		i++;
+		digitCount++;
 	}
 	// Update queues one call a frame; the first resets and cancels the rest, so that they do not
 	// clear the digits typed after it.
-	void wait (){
+	void clearCode (){
 		Text_Entered.text = string.Empty;
-		i = 0;
-		CancelInvoke("wait");
+		digitCount = 0;
+		CancelInvoke("clearCode");
 
 	}
 	/// <summary>
 	/// Control guards against the repeated Invoke from Update, so the barrier opens once.
 	/// </summary>
-	void checking()
+	void openExitBarrier()
 	{	if (!PlayerCarNew.instance.Control)
 				{
 			PlayerCarNew.instance.codeVerificationBox.SetActive (false);
